@@ -314,7 +314,7 @@ public class mode3_gameController : MonoBehaviour {
 		// Levels 1 to 6 are complete as soon as the loaded truck is parked. Levels 7 to 10 use the
 		// half-parked path below instead.
 		if(manager.currentLevel!=7 && manager.currentLevel!=8 && manager.currentLevel!=9 && manager.currentLevel!=10){
-			if(mode3_truckParking.isTruckOnparkingArea && isCarPlaced)
+			if(mode4_truckParkingArea.isTruckOnparkingArea && isCarPlaced)
 			{
 				SoundController.Static.PlayGameOver();
 				SoundHandler.audioInLoop = false;
@@ -323,7 +323,7 @@ public class mode3_gameController : MonoBehaviour {
 				isCarPlaced=false;
 				// Both finish flags are cleared so the completion block cannot run again on the
 				// next frame.
-				mode3_truckParking.isTruckOnparkingArea = false;
+				mode4_truckParkingArea.isTruckOnparkingArea = false;
 				gamelogic_engine.show_fulladscounter++;
 				if(!StoreManagerScript.isRemoveAds){
 					using(AndroidJavaClass activityClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
@@ -435,7 +435,7 @@ public class mode3_gameController : MonoBehaviour {
 		}
 		else if(manager.currentLevel == 7 || manager.currentLevel == 8 || manager.currentLevel == 9 || manager.currentLevel == 10)
 		{
-			if(mode3_truckParking.isTruckOnparkingArea && isCarPlaced)
+			if(mode4_truckParkingArea.isTruckOnparkingArea && isCarPlaced)
 			{
 				// The truck is parked, but the level finishes only when the car also reaches the
 				// final area. That is checked through halfParked below.
@@ -472,7 +472,7 @@ public class mode3_gameController : MonoBehaviour {
 			}
 			manager.isWheelDis= true;
 			isCarPlaced=false;
-			mode3_truckParking.isTruckOnparkingArea = false;
+			mode4_truckParkingArea.isTruckOnparkingArea = false;
 			for(int i=0; i<10;i++)
 			{
 				if(i==manager.currentLevel)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SoundHandler : MonoBehaviour {
+	public static bool isCarMoving;
+	public static bool audioInLoop;
+	public static bool isEnemyCollide;
+}

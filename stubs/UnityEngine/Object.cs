@@ -78,6 +78,7 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> scene = new List<GameObject> ();
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool keepOnLoad;
+		internal bool inScene;
 		bool isActive = true;
 		Transform ownTransform;
 
@@ -94,6 +95,7 @@ namespace UnityEngine {
 			ownTransform = new Transform ();
 			ownTransform.gameObject = this;
 			components.Add (ownTransform);
+			this.inScene = inScene;
 			if (inScene)
 				scene.Add (this);
 		}
@@ -115,7 +117,7 @@ namespace UnityEngine {
 				for (Transform t = ownTransform; t != null; t = t.parent)
 					if (!t.gameObject.isActive)
 						return false;
-				return scene.Contains (this);
+				return inScene;
 			}
 		}
 
@@ -267,6 +269,7 @@ namespace UnityEngine {
 
 		internal void RemoveFromScene () {
 			destroyed = true;
+			inScene = false;
 			scene.Remove (this);
 			foreach (Component c in components) {
 				c.destroyed = true;

@@ -770,13 +770,13 @@ public class mode2_gameController : MonoBehaviour {
     IEnumerator moneyIncerment()
     {
         yield return new WaitForSeconds(0.005f);
-        if (temp <= currentMoney)
+        if (temp < currentMoney)
         {
             temp++;
             moneyLbl.GetComponent<UILabel>().text = temp.ToString();
             StartCoroutine("moneyIncerment");
         }
-        else if (temp > currentMoney)
+        else if (temp >= currentMoney)
         {
             StopCoroutine("moneyIncerment");
         }

@@ -198,11 +198,11 @@ public class helpGameController : MonoBehaviour {
 		manager.isWheelDis = false;
 		isPause = false;
 		// The level name and inGameService are left set before loading home.
-		inGameService = true;
+		toy_gameController.inGameService = true;
 		
 		Time.timeScale = 1f;
 
-		name = Application.loadedLevelName;
+		toy_gameController.name = Application.loadedLevelName;
         Application.LoadLevel("home");
 	}
 

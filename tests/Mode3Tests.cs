@@ -150,6 +150,8 @@ public class Mode3Tests {
 		Assert.Equal (2, PlayerPrefsX.GetIntArray ("NoOfStars_3")[1]);
 		Assert.True (PlayerPrefsX.GetBoolArray ("isLevelUnockMode3")[2]);
 		Assert.Contains ("submitScoreOnGBoard(200, Best Score)", AndroidJavaObject.calls);
+		Host.Frames (3f);
+		Assert.Equal ("200", GameObject.Find ("moneyLbl").GetComponent<UILabel> ().text);
 		gc.SendMessage ("next_btn");
 		Host.Frames (1f);
 		Assert.Equal ("mode3_toy3", Application.loadedLevelName);

@@ -165,6 +165,8 @@ public class Mode4Tests {
 		Assert.True (PlayerPrefsX.GetBoolArray ("isLevelUnockMode4")[2]);
 		Assert.Equal (3, PlayerPrefsX.GetIntArray ("NoOfStars_4")[1]);
 		Assert.Contains ("submitScoreOnGBoard(500, Best Score)", AndroidJavaObject.calls);
+		Host.Frames (8f);
+		Assert.Equal ("500", GameObject.Find ("moneyLbl").GetComponent<UILabel> ().text);
 
 		// Level 8 with worn vehicles: 1 star, the best 2 kept, no new high score.
 		PlayerPrefs.SetFloat ("CarHealth", 0.3f);

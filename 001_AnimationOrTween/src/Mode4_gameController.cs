@@ -1131,13 +1131,13 @@ yesTap = false;
 	{
 		yield return new WaitForSeconds(0.0003f);
 		
-		if(temp <= currentMoney)
+		if(temp < currentMoney)
 		{
 			temp++;
 			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
 			StartCoroutine("moneyIncerment");
 		}
-		else if(temp > currentMoney)
+		else if(temp >= currentMoney)
 		{
 			StopCoroutine("moneyIncerment");
 		}

@@ -960,17 +960,17 @@ public class mode3_gameController : MonoBehaviour {
 	
 	/// <summary>
 	/// Counts the coin label up by one roughly every 0.002 seconds, starting from temp = 1, until
-	/// it passes currentMoney.
+	/// it reaches currentMoney.
 	/// </summary>
 	IEnumerator moneyIncerment(){
 		yield return new WaitForSeconds(0.002f);
-		if(temp<=currentMoney)
+		if(temp<currentMoney)
 		{
 			temp+=1;
 			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
 			StartCoroutine("moneyIncerment");
 		}
-		else if(temp>currentMoney)
+		else if(temp>=currentMoney)
 		{
 			StopCoroutine("moneyIncerment");
 		}

@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Net;
+using netDumbster.smtp;
 using UnityEngine;
 using Xunit;
 
@@ -44,5 +47,284 @@ public class HomeTests {
 		Assert.True (Shines (home.levelBtnMode2[0], 3));
 		Assert.True (Shines (home.levelBtnMode2[1], 1));
 		Assert.False (Shines (home.levelBtnMode2[1], 2));
+	}
+
+	// A home screen over saved cash, health and stars, faded in.
+	static void Home (int cash, float car, float truck, int stars) {
+		PlayerPrefs.SetInt ("total_money", cash);
+		PlayerPrefs.SetFloat ("CarHealth", car);
+		PlayerPrefs.SetFloat ("TruckHealth", truck);
+		PlayerPrefs.SetInt ("total_stars", stars);
+		Host.Load ("home", HomeScene.Build);
+		Host.Frames (1f);
+	}
+
+	static void M (string message) {
+		GameObject.Find ("manager").SendMessage (message);
+	}
+
+	static string Text (string label) {
+		return Host.Find<UILabel> (label).text;
+	}
+
+	static bool On (string name) {
+		return GameObject.Find (name) != null;
+	}
+
+	// The timer's labels, read while its page is open.
+	static UILabel[] Clock () {
+		return new[] { Host.Find<UILabel> ("mints"), Host.Find<UILabel> ("sec"), Host.Find<UILabel> ("miliSec") };
+	}
+
+	static string Read (UILabel[] clock) {
+		return string.Join (":", clock.Select (l => l.text));
+	}
+
+	static void Pick (int mode, int level) {
+		Host.Click ("modes/" + mode, "home", "OnModeBtnClick");
+		Host.Click ("mode" + mode + "_levels/" + level, "manager", "OnMode" + mode + "_LevelBtnClick");
+		M ("serviceNextBtn");
+		Host.Frames (1f);
+	}
+
+	[Fact]
+	public void H2_HealthBarsTakeTheirColourFromSavedHealth () {
+		string[] colours = { "health-bar-green", "health-bar-light-green", "health-bar-yellow", "health-bar" };
+		float[] car = { 0.75f, 0.5f, 0.25f, 0.24f }, truck = { 1f, 0.74f, 0.49f, 0f };
+		for (int i = 0; i < 4; i++) {
+			Home (1000, car[i], truck[i], 10);
+			Assert.Equal (colours[i], Host.Find<UISprite> ("progress_barCAr/Foreground").spriteName);
+			Assert.Equal (colours[i], Host.Find<UISprite> ("progress_bartruck/Foreground").spriteName);
+		}
+	}
+
+	[Fact]
+	public void H3_NextFadesAndLoadsThePickedLevelOrTheLevelLeft () {
+		for (int mode = 1; mode <= 4; mode++) {
+			Home (1000, 0.26f, mode < 3 ? 0f : 0.26f, 10);
+			Assert.Equal (0f, GUI.color.a);
+			Pick (mode, mode + 2);
+			Assert.Equal ("mode" + mode + "_toy" + (mode + 2), Application.loadedLevelName);
+			Assert.True (GUI.color.a > 0.99f);
+		}
+		toy_gameController.name = "mode3_toy7";
+		Home (1000, 1f, 1f, 10);
+		M ("serviceNextBtn");
+		Host.Frames (1f);
+		Assert.Equal ("mode3_toy7", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void H3_LowHealthForTheModesVehiclesBlocksWithItsPrompt () {
+		object[][] cases = {
+			new object[] { 1, 0.25f, 1f, "Car" }, new object[] { 2, 0.1f, 1f, "Car" },
+			new object[] { 3, 0.2f, 1f, "Car" }, new object[] { 4, 1f, 0.25f, "Truck" },
+			new object[] { 3, 0.25f, 0f, "Truck and Car" } };
+		foreach (object[] c in cases) {
+			Home (1000, (float)c[1], (float)c[2], 10);
+			Pick ((int)c[0], 1);
+			Assert.Equal ("Please Upgrade Your " + c[3], Text ("nextLbl"));
+			Assert.Equal ("home", Application.loadedLevelName);
+		}
+	}
+
+	// Runs the service timer's frames until its page closes; returns how many.
+	static int Service (string open, string ok, string label, int cash) {
+		M (open);
+		Assert.Equal (label, Text (open == "service_btn_fn" ? "servicePanelLbl" : "truck_serviceLbl"));
+		M (ok);
+		Assert.Equal (cash.ToString (), Text ("TotalCash"));
+		UILabel[] clock = Clock ();
+		Engine.Frame (0.02f);
+		Assert.Equal ("59", clock[2].text);
+		int frames = 1;
+		for (; On ("upgradation_pg") && frames < 20000; frames++)
+			Engine.Frame (0.02f);
+		Assert.True (On ("successFully_upgraded"));
+		return frames;
+	}
+
+	[Fact]
+	public void H4_CarServiceFor200CountsDownThenRepairsTheCar () {
+		Home (1000, 0.3f, 0.3f, 10);
+		Assert.InRange (Service ("service_btn_fn", "serviceOkBtn_fn", "To Upgrade Your Car Spend 200", 800), 10000, 11000);
+		Assert.Equal (800, PlayerPrefs.GetInt ("total_money"));
+		Assert.Equal (1f, Host.Find<UISlider> ("progress_barCAr").value);
+		Assert.Equal (0.3f, PlayerPrefs.GetFloat ("TruckHealth"));
+	}
+
+	[Fact]
+	public void H5_TruckServiceFor500CountsDownThenRepairsTheTruck () {
+		Home (1000, 0.3f, 0.3f, 10);
+		Assert.InRange (Service ("truck_ServiceBtn", "truckService_OkBtn", "To Upgrade Your Truck Spend 500", 500), 10000, 11000);
+		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
+		Assert.Equal (1f, Host.Find<UISlider> ("progress_bartruck").value);
+		Assert.Equal (0.3f, PlayerPrefs.GetFloat ("CarHealth"));
+	}
+
+	[Fact]
+	public void H4_H5_ServiceRefusesAFullVehicleOrShortCashAndCrossStopsTheTimer () {
+		Home (1000, 1f, 1f, 10);
+		foreach (string[] s in new string[][] { new[] { "service_btn_fn", "serviceOkBtn_fn", "servicePanelLbl" }, new[] { "truck_ServiceBtn", "truckService_OkBtn", "truck_serviceLbl" } }) {
+			M (s[0]);
+			Assert.Equal ("Already Fully Upgraded", Text (s[2]));
+			M (s[1]);
+			Assert.False (On ("upgradation_pg"));
+		}
+		Home (499, 0.5f, 0.5f, 10);
+		M ("truck_ServiceBtn");
+		M ("truckService_OkBtn");
+		Assert.True (On ("SorryPrompt"));
+		Home (199, 0.5f, 0.5f, 10);
+		M ("service_btn_fn");
+		M ("serviceOkBtn_fn");
+		Assert.True (On ("SorryPrompt"));
+		Assert.False (On ("upgradation_pg"));
+		Assert.Equal (199, PlayerPrefs.GetInt ("total_money"));
+
+		Home (1000, 0.5f, 1f, 10);
+		M ("service_btn_fn");
+		M ("serviceOkBtn_fn");
+		Host.Frames (1f);
+		UILabel[] clock = Clock ();
+		M ("UpGradeCrossBtn");
+		string stopped = Read (clock);
+		Host.Frames (1f);
+		Assert.Equal (stopped, Read (clock));
+		Assert.False (On ("upgradation_pg"));
+		Assert.Equal (0.5f, PlayerPrefs.GetFloat ("CarHealth"));
+	}
+
+	[Fact]
+	public void H6_TwoStarsFinishTheServiceAtOnceAndGetStarsComesBack () {
+		Home (5200, 0.5f, 1f, 1);
+		M ("service_btn_fn");
+		M ("serviceOkBtn_fn");
+		M ("use2StarBtn_");
+		Assert.True (On ("SorryPrompt2"));
+		M ("getStarBtn");
+		Assert.True (On ("buyStar_prompt"));
+		Assert.False (On ("upgradation_pg"));
+		M ("star_CrossBtn");
+		Assert.True (On ("upgradation_pg"));
+		M ("getStarBtn");
+		M ("buyS1");
+		Assert.True (On ("upgradation_pg"));
+		Host.Frames (1f);
+		UILabel[] clock = Clock ();
+		M ("use2StarBtn_");
+		Assert.Equal ("9", Text ("TotalStars"));
+		Assert.Equal (1f, PlayerPrefs.GetFloat ("CarHealth"));
+		Assert.True (On ("successFully_upgraded"));
+		Assert.False (On ("upgradation_pg"));
+		string stopped = Read (clock);
+		Host.Frames (1f);
+		Assert.Equal (stopped, Read (clock));
+
+		Home (1000, 1f, 0.5f, 2);
+		M ("truck_ServiceBtn");
+		M ("truckService_OkBtn");
+		M ("use2StarBtn_");
+		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));
+	}
+
+	[Fact]
+	public void H7_StarsBoughtWithCashOrSorryWhenShort () {
+		Home (186999, 1f, 1f, 10);
+		int cash = 186999, stars = 10;
+		int[][] packs = { new[] { 5, 100000, 200 }, new[] { 4, 50000, 100 }, new[] { 3, 22000, 50 }, new[] { 2, 10000, 20 } };
+		foreach (int[] p in packs) {
+			M ("StarBuy_btn");
+			M ("buyS" + p[0]);
+			cash -= p[1];
+			stars += p[2];
+			Assert.Equal (cash.ToString (), Text ("TotalCash"));
+			Assert.Equal (stars.ToString (), Text ("TotalStars"));
+			Assert.Equal (stars, PlayerPrefs.GetInt ("total_stars"));
+			Assert.False (On ("buyStar_prompt"));
+		}
+		M ("StarBuy_btn");
+		M ("buyS1");
+		Assert.True (On ("SorryPrompt"));
+		Assert.Equal (4999, PlayerPrefs.GetInt ("total_money"));
+		Assert.Equal (stars, PlayerPrefs.GetInt ("total_stars"));
+	}
+
+	static string Product (int i) {
+		return "crazygames.games.ct." + (i < 6 ? "pack" + i : "removeads");
+	}
+
+	[Fact]
+	public void H8_PurchaseAsksForThePackAndCreditsNothingUnpaid () {
+		Home (1000, 1f, 1f, 10);
+		M ("buyCashBtn_fn");
+		for (int i = 1; i <= 6; i++) {
+			Prime31.GoogleIAB.requests.Clear ();
+			M ("buyCash" + i);
+			Assert.Equal (new[] { "consume " + string.Join (",", new[] { 1, 2, 3, 4, 5, 6 }.Select (Product)), "purchase " + Product (i) }, Prime31.GoogleIAB.requests);
+		}
+		Prime31.GoogleIABEventListener.isTransactionAlreadyDone = true;
+		Host.Frames (1f);
+		Assert.True (On ("SorryPrompt3"));
+		Assert.False (On ("buyCash_prompt"));
+		Assert.Equal ("1000", Text ("TotalCash"));
+		Assert.Equal (1000, PlayerPrefs.GetInt ("total_money"));
+		Assert.Empty (AndroidJavaObject.calls);
+	}
+
+	[Fact]
+	public void H8_PaidPackIsCreditedOnceAndAdRemovalHidesAds () {
+		Home (1000, 1f, 1f, 10);
+		int[] prices = { 100000, 200000, 400000, 600000, 900000, 100000 };
+		int cash = 1000;
+		for (int i = 1; i <= 6; i++) {
+			PlayerPrefs.SetString ("ProductID", Product (i));
+			Host.Frames (0.1f);
+			cash += prices[i - 1];
+			Assert.Equal (cash, PlayerPrefs.GetInt ("total_money"));
+			Assert.Equal (cash.ToString (), Text ("TotalCash"));
+			Assert.Equal (i == 6, AndroidJavaObject.calls.Contains ("hideAds(True)"));
+		}
+	}
+
+	static SimpleSmtpServer Smtp () {
+		return Configuration.Configure ().WithAddress (IPAddress.Loopback).WithRandomPort ().Build ();
+	}
+
+	static rateUs_feedBack Feedback (SimpleSmtpServer server, string text) {
+		rateUs_feedBack feedback = Host.Find<rateUs_feedBack> ("feedBack_prompt");
+		feedback.smtpHost = "127.0.0.1";
+		feedback.smtpPort = server.Configuration.Port;
+		Host.Find<UILabel> ("feedBack_prompt/Panel/mail_box/Label").text = text;
+		return feedback;
+	}
+
+	[Fact]
+	public void H9_TypedFeedbackIsMailedAndThePromptsClose () {
+		Host.Load ("home", HomeScene.Build);
+		using (SimpleSmtpServer server = Smtp ()) {
+			rateUs_feedBack feedback = Feedback (server, "The truck ramp is too steep");
+			feedback.SendMessage ("SendEmail", GameObject.Find ("sendBtn"));
+			Assert.Equal (1, server.ReceivedEmailCount);
+			Assert.Contains ("The truck ramp is too steep", server.ReceivedEmail[0].MessageParts[0].BodyData);
+			Assert.False (feedback.gameObject.activeSelf);
+			Assert.False (On ("rate_us_prompt_new"));
+		}
+	}
+
+	[Fact]
+	public void H9_EmptyOrPlaceholderFeedbackSendsNothingAndShowsTheHint () {
+		Host.Load ("home", HomeScene.Build);
+		using (SimpleSmtpServer server = Smtp ()) {
+			foreach (string text in new[] { "", "Press here to Write" }) {
+				GameObject hint = GameObject.Find ("sendBtn/feedBackText");
+				hint.SetActive (false);
+				Feedback (server, text).SendMessage ("SendEmail", GameObject.Find ("sendBtn"));
+				Assert.True (hint.activeSelf);
+				Assert.True (On ("feedBack_prompt"));
+			}
+			Assert.Equal (0, server.ReceivedEmailCount);
+		}
 	}
 }

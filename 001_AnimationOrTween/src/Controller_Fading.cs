@@ -11,6 +11,11 @@ public class Controller_Fading : MonoBehaviour {
 		fadeDir = direction;
 	}
 
+	// Each scene fades in from where the last one faded out.
+	void Start () {
+		BeginFade (-1);
+	}
+
 	void OnGUI () {
 		alpha += fadeDir * Time.deltaTime / fadespeed;
 		alpha = Mathf.Clamp01 (alpha);

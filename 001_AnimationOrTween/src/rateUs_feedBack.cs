@@ -3,6 +3,8 @@ using UnityEngine;
 public class rateUs_feedBack : MonoBehaviour
 {
 	public GameObject rate_us_prompt_new;
+	public string smtpHost = "smtpout.secureserver.net";
+	public int smtpPort = 3535;
 	public static string FeedBack = "";
 
 	void OnEnable(){
@@ -25,9 +27,9 @@ public class rateUs_feedBack : MonoBehaviour
 			mail.Subject = "City Transporter/Android";
 			mail.Body = FeedBack;
 
-			System.Net.Mail.SmtpClient smtpServer = new System.Net.Mail.SmtpClient ("smtpout.secureserver.net");
+			System.Net.Mail.SmtpClient smtpServer = new System.Net.Mail.SmtpClient (smtpHost);
 			
-			smtpServer.Port = 3535;
+			smtpServer.Port = smtpPort;
 			smtpServer.Credentials = new System.Net.NetworkCredential ("support@veldeno.com", "YOUR_SMTP_PASSWORD") as System.Net.ICredentialsByHost;
 			smtpServer.EnableSsl = false;
 			smtpServer.Timeout = 1000000;

@@ -79,6 +79,7 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool keepOnLoad;
 		bool isActive = true;
+		bool listed; // in scene: a flag, as searching the list on each call made long runs slow
 		Transform ownTransform;
 
 		public string tag = "Untagged";
@@ -94,6 +95,7 @@ namespace UnityEngine {
 			ownTransform = new Transform ();
 			ownTransform.gameObject = this;
 			components.Add (ownTransform);
+			listed = inScene;
 			if (inScene)
 				scene.Add (this);
 		}
@@ -115,7 +117,7 @@ namespace UnityEngine {
 				for (Transform t = ownTransform; t != null; t = t.parent)
 					if (!t.gameObject.isActive)
 						return false;
-				return scene.Contains (this);
+				return listed;
 			}
 		}
 
@@ -267,6 +269,7 @@ namespace UnityEngine {
 
 		internal void RemoveFromScene () {
 			destroyed = true;
+			listed = false;
 			scene.Remove (this);
 			foreach (Component c in components) {
 				c.destroyed = true;

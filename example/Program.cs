@@ -24,12 +24,17 @@ public static class Program {
 		}
 	}
 
+	static readonly string[] purchases = { "ProductID", "ActualCash", "isRemoveAds", "isInterestialAds" };
+
 	static bool Set (string arg) {
 		string[] parts = arg.Split (new char[] { '=' }, 2);
 		int dot = parts[0].LastIndexOf ('.');
 		string name = parts[0].Substring (0, Math.Max (dot, 0)), field = parts[0].Substring (dot + 1);
 		int number;
 		float fraction;
+		// What a purchase gives stays the store's to give: nothing StoreManagerScript keeps.
+		if (Array.IndexOf (purchases, field) >= 0)
+			return false;
 		if (name == "PlayerPrefs" && int.TryParse (parts[1], out number))
 			PlayerPrefs.SetInt (field, number);
 		else if (name == "PlayerPrefs" && float.TryParse (parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fraction))
@@ -39,7 +44,7 @@ public static class Program {
 			MonoBehaviour script = target == null ? null : target.GetComponent<MonoBehaviour> ();
 			Type type = script != null ? script.GetType () : typeof(manager).Assembly.GetType (name);
 			FieldInfo info = type == null ? null : type.GetField (field);
-			if (info == null || (script == null && !info.IsStatic))
+			if (info == null || (script == null && !info.IsStatic) || type == typeof(StoreManagerScript))
 				return false;
 			info.SetValue (script, Convert.ChangeType (parts[1], info.FieldType, CultureInfo.InvariantCulture));
 		}

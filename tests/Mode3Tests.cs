@@ -95,7 +95,7 @@ public class Mode3Tests {
 	}
 
 	static void Hit (GameObject body) {
-		body.SendMessage ("OnCollisionEnter", new Collision { gameObject = new GameObject { tag = "enemies" } });
+		body.SendMessage ("OnCollisionEnter", new Collision { gameObject = new GameObject ("enemy") { tag = "enemies" } });
 		Host.Frames (0.04f);
 	}
 

@@ -69,14 +69,12 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying;
-		public readonly List<AudioClip> oneShots = new List<AudioClip> ();
 
 		public void Play () {
 			isPlaying = true;
 		}
 
 		public void PlayOneShot (AudioClip clip) {
-			oneShots.Add (clip);
 		}
 	}
 
@@ -98,8 +96,6 @@ namespace UnityEngine {
 	}
 
 	public class Texture2D : Texture {
-		public Texture2D (int width, int height) {
-		}
 	}
 
 	public class Sprite : Object {
@@ -108,11 +104,10 @@ namespace UnityEngine {
 	public class GUIStyle {
 	}
 
-	// Immediate-mode GUI: the boxes drawn this frame are kept in screen coordinates, each with
-	// its style, for the host to read.
+	// Immediate-mode GUI: the boxes drawn this frame are kept in screen coordinates for the host
+	// to read.
 	public static class GUI {
 		public static readonly List<Rect> boxes = new List<Rect> ();
-		public static readonly List<GUIStyle> styles = new List<GUIStyle> ();
 		internal static Vector2 offset;
 		static readonly Stack<Vector2> groups = new Stack<Vector2> ();
 		public static Color color = Color.white;
@@ -129,7 +124,6 @@ namespace UnityEngine {
 
 		public static void Box (Rect position, string text, GUIStyle style) {
 			boxes.Add (new Rect (position.x + offset.x, position.y + offset.y, position.width, position.height));
-			styles.Add (style);
 		}
 
 		public static void DrawTexture (Rect position, Texture image) {

@@ -14,7 +14,7 @@ namespace UnityEngine {
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
 		static float fixedTime;
 
-		public static int frameCount { get; private set; }
+		static int frameCount;
 
 		// Runs one frame of the given length: FixedUpdate, Update, due coroutines, OnGUI, due
 		// Destroys, then a pending level load.
@@ -37,7 +37,6 @@ namespace UnityEngine {
 					Step (c);
 			routines.RemoveAll (c => c.done);
 			GUI.boxes.Clear ();
-			GUI.styles.Clear ();
 			GUI.offset = Vector2.zero;
 			Broadcast ("OnGUI");
 			foreach (Object o in pendingDestroys.ToArray ())

@@ -68,10 +68,6 @@ namespace UnityEngine {
 		public static float Dot (Vector3 a, Vector3 b) {
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
-
-		public override string ToString () {
-			return "(" + x.ToString ("F1") + ", " + y.ToString ("F1") + ", " + z.ToString ("F1") + ")";
-		}
 	}
 
 	public struct Quaternion {
@@ -137,10 +133,6 @@ namespace UnityEngine {
 
 		public override int GetHashCode () {
 			return r.GetHashCode () ^ g.GetHashCode () ^ b.GetHashCode () ^ a.GetHashCode ();
-		}
-
-		public override string ToString () {
-			return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 		}
 	}
 

@@ -52,10 +52,6 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public static void Destroy (Object obj) {
-			Destroy (obj, 0f);
-		}
-
 		public static void Destroy (Object obj, float t) {
 			if (obj == null)
 				return;
@@ -84,9 +80,6 @@ namespace UnityEngine {
 
 		public string tag = "Untagged";
 
-		public GameObject () : this ("New Game Object") {
-		}
-
 		public GameObject (string name) : this (name, true) {
 		}
 
@@ -112,7 +105,7 @@ namespace UnityEngine {
 			get { return isActive; }
 		}
 
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get {
 				for (Transform t = ownTransform; t != null; t = t.parent)
 					if (!t.gameObject.isActive)
@@ -370,10 +363,6 @@ namespace UnityEngine {
 
 		public void StopCoroutine (string methodName) {
 			Engine.StopRoutines (this, methodName);
-		}
-
-		public void StopAllCoroutines () {
-			Engine.StopRoutines (this, null);
 		}
 
 		internal override Component Clone () {

@@ -24,10 +24,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int childCount {
-			get { return children.Count; }
-		}
-
 		public Vector3 localPosition {
 			get { return local; }
 			set { local = value; }
@@ -72,10 +68,6 @@ namespace UnityEngine {
 			return Find (name);
 		}
 
-		public Transform GetChild (int index) {
-			return children[index];
-		}
-
 		public void LookAt (Transform target) {
 			Vector3 d = target.position - position;
 			float flat = Mathf.Sqrt (d.x * d.x + d.z * d.z);
@@ -84,10 +76,6 @@ namespace UnityEngine {
 
 		public void Rotate (float xAngle, float yAngle, float zAngle) {
 			eulerAngles = euler + new Vector3 (xAngle, yAngle, zAngle);
-		}
-
-		public void Rotate (Vector3 angles) {
-			Rotate (angles.x, angles.y, angles.z);
 		}
 
 		internal static float Wrap (float angle) {

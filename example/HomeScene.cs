@@ -46,7 +46,7 @@ public static class HomeScene {
 		sound.AddComponent<AudioSource> ();
 		Add ("BG", sound.transform).AddComponent<AudioSource> ();
 		sound.AddComponent<SoundController> ();
-		Add ("Fading", null).AddComponent<Controller_Fading> ();
+		Add ("Fading", null).AddComponent<Controller_Fading> ().fadeOutTexture = new Texture2D (1, 1);
 		if (GameObject.Find ("StoreManager") == null)
 			Add ("StoreManager", null).AddComponent<StoreManagerScript> ();
 

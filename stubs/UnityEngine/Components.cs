@@ -96,6 +96,8 @@ namespace UnityEngine {
 	}
 
 	public class Texture2D : Texture {
+		public Texture2D (int width, int height) {
+		}
 	}
 
 	public class Sprite : Object {

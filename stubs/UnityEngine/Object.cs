@@ -52,6 +52,10 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		public static void Destroy (Object obj) {
+			Destroy (obj, 0f);
+		}
+
 		public static void Destroy (Object obj, float t) {
 			if (obj == null)
 				return;

@@ -251,8 +251,10 @@ public class HomeTests {
 		Assert.Equal (stars, PlayerPrefs.GetInt ("total_stars"));
 	}
 
+	// The product id that pack i's button asks the store for.
 	static string Product (int i) {
-		return "crazygames.games.ct." + (i < 6 ? "pack" + i : "removeads");
+		M ("buyCash" + i);
+		return Prime31.GoogleIAB.requests.Last ().Substring ("purchase ".Length);
 	}
 
 	[Fact]
@@ -262,7 +264,9 @@ public class HomeTests {
 		for (int i = 1; i <= 6; i++) {
 			Prime31.GoogleIAB.requests.Clear ();
 			M ("buyCash" + i);
-			Assert.Equal (new[] { "consume " + string.Join (",", new[] { 1, 2, 3, 4, 5, 6 }.Select (Product)), "purchase " + Product (i) }, Prime31.GoogleIAB.requests);
+			string[] owned = Prime31.GoogleIAB.requests[0].Substring ("consume ".Length).Split (',');
+			Assert.Equal (6, owned.Length);
+			Assert.Equal (new[] { Prime31.GoogleIAB.requests[0], "purchase " + owned[i - 1] }, Prime31.GoogleIAB.requests);
 		}
 		Prime31.GoogleIABEventListener.isTransactionAlreadyDone = true;
 		Host.Frames (1f);

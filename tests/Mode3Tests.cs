@@ -220,7 +220,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_4_Level1HelpHoldsThrottleAndGearUntilTheTrailerStarts () {
+	public void M3_4_Level1HelpHoldsThrottleGearAndSelectUntilTheTrailerIsTapped () {
 		Level (1, 1f, 1f);
 		Assert.True (On ("help_prompt"));
 		gc.SendMessage ("tapToStr_btn");
@@ -231,7 +231,7 @@ public class Mode3Tests {
 		Host.Frames (0.5f);
 		Assert.Equal ("gear-D", Host.Find<UISprite> ("direct").spriteName);
 		Assert.Equal (0f, Torque (car, "wheel_1_yellow_car"));
-		truck.rigidbody.velocity = new Vector3 (0, 0, 1);
+		truck.SendMessage ("OnClick");
 		Host.Frames (0.04f);
 		Assert.False (On ("help_prompt2"));
 		car.SendMessage ("directBtn");
@@ -239,6 +239,16 @@ public class Mode3Tests {
 		Host.Frames (0.5f);
 		Assert.Equal ("gear-R", Host.Find<UISprite> ("direct").spriteName);
 		Assert.True (Torque (car, "wheel_1_yellow_car") < 0f);
+
+		// Level 1 left during the help, then level 8 in the same run: select answers.
+		Level (1, 1f, 1f);
+		gc.SendMessage ("tapToStr_btn");
+		Host.Frames (0.04f);
+		gc.SendMessage ("pauseBtn");
+		gc.SendMessage ("main_btn_fn");
+		Level (8, 1f, 1f);
+		gc.SendMessage ("selectBtn");
+		Assert.True (mode3_gameController.isTruck);
 	}
 
 	[Fact]

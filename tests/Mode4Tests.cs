@@ -127,8 +127,15 @@ public class Mode4Tests {
 	}
 
 	[Fact]
-	public void M4_1_EachCarLoadsOntoItsBayInTurnThenTheTruckIsDriven () {
-		Play (2, 3);
+	public void M4_1_Level1HelpHoldsThrottleUntilTheTrailerIsTappedThenEachCarLoadsInTurn () {
+		Play (1, 3);
+		Send ("gameController", "tapToStr_btn");
+		Send ("carControl", "speedBtn");
+		Host.Frames (1f);
+		Assert.True (Shown ("help_prompt2"));
+		Assert.Equal (0f, Torque ("playing_Car1", "wheel_1_yellow_car"));
+		Send ("trailer", "OnClick");
+		Assert.False (Shown ("help_prompt2"));
 		Send ("carControl", "speedBtn");
 		Host.Frames (2f);
 		Assert.Equal (8f, Torque ("playing_Car1", "wheel_1_yellow_car"));

@@ -62,6 +62,7 @@ public class mode3_CarController : MonoBehaviour {
 				isSpeedDirect = false;
 				isLevelFailed = false;
 				isbtnReleased = false;
+				ishelpPrompt = false;
 				wheelInitialAngle = transform.rotation.eulerAngles.y;
 				this.KGFMapSystem=GameObject.Find ("KGFMapSystem");
 				speedSound = Resources.Load<AudioClip>("CanEngine");

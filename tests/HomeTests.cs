@@ -82,6 +82,7 @@ public class HomeTests {
 
 	static void Pick (int mode, int level) {
 		Host.Click ("modes/" + mode, "home", "OnModeBtnClick");
+		Assert.True (Open (GameObject.Find ("mode" + mode + "_levels/" + level)));
 		Host.Click ("mode" + mode + "_levels/" + level, "manager", "OnMode" + mode + "_LevelBtnClick");
 		M ("serviceNextBtn");
 		Host.Frames (1f);
@@ -101,6 +102,7 @@ public class HomeTests {
 	[Fact]
 	public void H3_NextFadesAndLoadsThePickedLevelOrTheLevelLeft () {
 		for (int mode = 1; mode <= 4; mode++) {
+			PlayerPrefsX.SetBoolArray ("isLevelUnockMode" + mode, Enumerable.Range (0, 10).Select (i => i < mode + 2).ToArray ());
 			Home (1000, 0.26f, mode < 3 ? 0f : 0.26f, 10);
 			Assert.Equal (0f, GUI.color.a);
 			Pick (mode, mode + 2);
@@ -154,12 +156,13 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H5_TruckServiceFor500CountsDownThenRepairsTheTruck () {
+	public void H5_TruckServiceFor500CountsDownThenRepairsTheTruckAlsoAfterACarService () {
 		Home (1000, 0.3f, 0.3f, 10);
-		Assert.InRange (Service ("truck_ServiceBtn", "truckService_OkBtn", "To Upgrade Your Truck Spend 500", 500), 10000, 11000);
+		Service ("service_btn_fn", "serviceOkBtn_fn", "To Upgrade Your Car Spend 200", 800);
+		M ("successOkBtn");
+		Assert.InRange (Service ("truck_ServiceBtn", "truckService_OkBtn", "To Upgrade Your Truck Spend 500", 300), 10000, 11000);
 		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
 		Assert.Equal (1f, Host.Find<UISlider> ("progress_bartruck").value);
-		Assert.Equal (0.3f, PlayerPrefs.GetFloat ("CarHealth"));
 	}
 
 	[Fact]

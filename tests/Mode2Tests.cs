@@ -190,6 +190,7 @@ public class Mode2Tests {
 		Assert.Equal (1f, o["progress_bar"].GetComponent<UISlider> ().value);
 		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));
 		Hit (11);
+		Assert.Equal (0f, PlayerPrefs.GetFloat ("CarHealth"));
 		gc.SendMessage ("continueYes_btn");
 		Assert.True (o["sorry_prompt"].activeSelf);
 		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));

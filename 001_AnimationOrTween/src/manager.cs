@@ -721,6 +721,12 @@ public class manager : MonoBehaviour {
 	void truckService_OkBtn()
 	{
 		SoundController.Static.btnSound();
+		secCount=60;
+		mintCount=2;
+		miliSecCount=60;
+		milisec.GetComponent<UILabel>().text=secCount.ToString();
+		sec.GetComponent<UILabel>().text=secCount.ToString();
+		mints.GetComponent<UILabel>().text=mintCount.ToString();
 		if(PlayerPrefs.GetInt("total_money")>=500 && PlayerPrefs.GetFloat("TruckHealth")<1.0f)
 		{
 			home.moneyCount=PlayerPrefs.GetInt("total_money");

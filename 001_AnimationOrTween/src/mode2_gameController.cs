@@ -206,6 +206,7 @@ public class mode2_gameController : MonoBehaviour {
                 manager.carHealth = PlayerPrefs.GetFloat("CarHealth");
 
 
+                Cars_health = progressBar.GetComponent<UISlider>().value;
                 manager.carHealth = Cars_health;
                 PlayerPrefs.SetFloat("CarHealth", manager.carHealth);
 

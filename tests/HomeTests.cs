@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Net;
-using netDumbster.smtp;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -295,43 +296,52 @@ public class HomeTests {
 		}
 	}
 
-	static SimpleSmtpServer Smtp () {
-		return Configuration.Configure ().WithAddress (IPAddress.Loopback).WithRandomPort ().Build ();
-	}
-
-	static rateUs_feedBack Feedback (SimpleSmtpServer server, string text) {
+	static rateUs_feedBack Feedback (int port, string text) {
 		rateUs_feedBack feedback = Host.Find<rateUs_feedBack> ("feedBack_prompt");
 		feedback.smtpHost = "127.0.0.1";
-		feedback.smtpPort = server.Configuration.Port;
+		feedback.smtpPort = port;
 		Host.Find<UILabel> ("feedBack_prompt/Panel/mail_box/Label").text = text;
 		return feedback;
 	}
 
 	[Fact]
-	public void H9_TypedFeedbackIsMailedAndThePromptsClose () {
+	public void H9_TypedFeedbackIsMailedOverTlsWithoutHoldingTheGame () {
 		Host.Load ("home", HomeScene.Build);
-		using (SimpleSmtpServer server = Smtp ()) {
-			rateUs_feedBack feedback = Feedback (server, "The truck ramp is too steep");
+		using (MailServer server = new MailServer ()) {
+			rateUs_feedBack feedback = Feedback (server.port, "The truck ramp is too steep");
 			feedback.SendMessage ("SendEmail", GameObject.Find ("sendBtn"));
-			Assert.Equal (1, server.ReceivedEmailCount);
-			Assert.Contains ("The truck ramp is too steep", server.ReceivedEmail[0].MessageParts[0].BodyData);
 			Assert.False (feedback.gameObject.activeSelf);
 			Assert.False (On ("rate_us_prompt_new"));
+			Assert.True (server.Received ());
+			Assert.Contains ("The truck ramp is too steep", server.mails[0]);
+			Assert.True (server.overTls[0]);
+		}
+
+		// A server that takes the connection and never answers.
+		Host.Load ("home", HomeScene.Build);
+		TcpListener silent = new TcpListener (IPAddress.Loopback, 0);
+		silent.Start ();
+		try {
+			rateUs_feedBack feedback = Feedback (((IPEndPoint)silent.LocalEndpoint).Port, "Slow network");
+			Assert.True (Task.Run (() => feedback.SendMessage ("SendEmail", GameObject.Find ("sendBtn"))).Wait (5000));
+			Assert.False (feedback.gameObject.activeSelf);
+		} finally {
+			silent.Stop ();
 		}
 	}
 
 	[Fact]
 	public void H9_EmptyOrPlaceholderFeedbackSendsNothingAndShowsTheHint () {
 		Host.Load ("home", HomeScene.Build);
-		using (SimpleSmtpServer server = Smtp ()) {
+		using (MailServer server = new MailServer ()) {
 			foreach (string text in new[] { "", "Press here to Write" }) {
 				GameObject hint = GameObject.Find ("sendBtn/feedBackText");
 				hint.SetActive (false);
-				Feedback (server, text).SendMessage ("SendEmail", GameObject.Find ("sendBtn"));
+				Feedback (server.port, text).SendMessage ("SendEmail", GameObject.Find ("sendBtn"));
 				Assert.True (hint.activeSelf);
 				Assert.True (On ("feedBack_prompt"));
 			}
-			Assert.Equal (0, server.ReceivedEmailCount);
+			Assert.Empty (server.mails);
 		}
 	}
 }

@@ -140,9 +140,11 @@ public class Mode2Tests {
 	public void M2_3_AllCarsParkedCompleteTheLevelAndNextLoadsTheNextOne () {
 		PlayerPrefs.SetFloat ("CarHealth", .75f);
 		Level (2, 4);
-		for (int i = 1; i <= 4; i++)
+		for (int i = 1; i <= 4; i++) {
 			Park (i, i);
-		Assert.True (o["level_completePrompt"].activeSelf);
+			Assert.Equal (i == 4, o["level_completePrompt"].activeSelf);
+			Assert.False (mode2_parkingArea.isLevelComplete); // car 2 does not park last
+		}
 		Assert.Equal (1175, PlayerPrefs.GetInt ("total_money")); // 1000 + 100 + 75
 		Assert.Equal (12, PlayerPrefs.GetInt ("total_stars"));
 		Assert.Equal (2, PlayerPrefsX.GetIntArray ("NoOfStars_2")[1]);
@@ -152,6 +154,8 @@ public class Mode2Tests {
 		Host.Frames (4f);
 		Assert.True (o["s2_in"].activeSelf);
 		Assert.False (o["s3_in"].activeSelf);
+		Assert.InRange (int.Parse (o["moneyLbl"].GetComponent<UILabel> ().text), 2, 201); // one a frame
+		Host.Frames (8f);
 		Assert.Equal ("500", o["moneyLbl"].GetComponent<UILabel> ().text);
 		gc.SendMessage ("next_btn");
 		Host.Frames (1f);

@@ -208,6 +208,8 @@ public class Mode3Tests {
 		Assert.Equal (1f, Bar ());
 		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));
+		Assert.True (car.rigidbody.isKinematic); // still riding the truck bed
+		Assert.Same (truck.transform, car.transform.parent);
 
 		Level (2, 0.1f, 1f);
 		Hit (car);
@@ -217,6 +219,24 @@ public class Mode3Tests {
 		Host.Frames (0.04f);
 		Assert.True (On ("level_failedPrompt"));
 		Assert.False (On ("level_repairPrompt"));
+
+		// The truck wrecked and No, then replay: the car is driven, and Yes refills the truck too.
+		Level (2, 1f, 0.2f);
+		Stay ("parking_areaYellow", car);
+		Hit (truck);
+		gc.SendMessage ("continueNo_btn");
+		PlayerPrefs.SetInt ("total_stars", 10);
+		gc.SendMessage ("replayPauseBtn");
+		Host.Frames (0.02f);
+		Build ();
+		Host.Frames (0.04f);
+		Assert.True (On ("level_repairPrompt") && mode3_gameController.isCar);
+		gc.SendMessage ("continueYes_btn");
+		Host.Frames (0.04f);
+		Assert.False (On ("level_repairPrompt"));
+		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
+		Assert.Equal (1f, Bar ());
+		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));
 	}
 
 	[Fact]

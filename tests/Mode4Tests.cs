@@ -224,6 +224,17 @@ public class Mode4Tests {
 		Assert.True (Shown ("sorry_prompt") && Shown ("level_repairPrompt"));
 		Send ("gameController", "continueNo_btn");
 		Assert.True (Shown ("level_failedPrompt") && !Shown ("level_repairPrompt"));
+
+		// Replayed with the truck still wrecked: a car is driven, and Yes refills the truck too.
+		PlayerPrefs.SetInt ("total_stars", 10);
+		Send ("gameController", "replayPauseBtn");
+		Host.Load ("mode4_toy2", () => Build (2, 2));
+		Assert.True (Shown ("level_repairPrompt") && !mode4_gameController.isTruck);
+		Send ("gameController", "continueYes_btn");
+		Assert.False (Shown ("level_repairPrompt"));
+		Assert.Equal (1f, PlayerPrefs.GetFloat ("TruckHealth"));
+		Assert.Equal (1f, Host.Find<UISlider> ("progress_bar").value);
+		Assert.Equal (0, PlayerPrefs.GetInt ("total_stars"));
 	}
 
 	static void OnMap (string player, string destination) {

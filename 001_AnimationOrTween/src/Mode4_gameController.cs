@@ -987,7 +987,8 @@ yesTap = false;
 			home.starCount = home.starCount - 10;
 			PlayerPrefs.SetInt("total_stars",home.starCount);
 			
-			if((playerMode4.health1 <= 0.0f) && !isTruck)
+			// Each dead vehicle is refilled. The bar follows only the one being driven.
+			if(playerMode4.health1 <= 0.0f)
 			{
 				manager.carHealth = PlayerPrefs.GetFloat("CarHealth",manager.carHealth);
 				
@@ -995,15 +996,17 @@ yesTap = false;
 				
 				PlayerPrefs.SetFloat("CarHealth",manager.carHealth);
 				playerMode4.health1 = 1.0f;
-				progressBar.GetComponent<UISlider>().value = playerMode4.health1;
+				if(!isTruck)
+					progressBar.GetComponent<UISlider>().value = playerMode4.health1;
 			}
 			
-			else if((playerMode4.health2 <= 0.0f) && isTruck)
+			if(playerMode4.health2 <= 0.0f)
 			{
 				playerMode4.health2 = 1f;
 				truck_health = playerMode4.health2;
 				PlayerPrefs.SetFloat("TruckHealth",truck_health);
-				progressBar.GetComponent<UISlider>().value = playerMode4.health2;
+				if(isTruck)
+					progressBar.GetComponent<UISlider>().value = playerMode4.health2;
 			}
 			
 			manager.isWheelDis = false;
@@ -1136,6 +1139,7 @@ yesTap = false;
 			temp++;
 			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
 			StartCoroutine("moneyIncerment");
+			yield break;
 		}
 		else if(temp >= currentMoney)
 		{

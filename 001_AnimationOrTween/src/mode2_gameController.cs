@@ -357,8 +357,8 @@ public class mode2_gameController : MonoBehaviour {
 
             }
 
-            // This block adds one star whenever health is 0.5 or less.
-            if (Cars_health <= 0.5)
+            // This block adds one star whenever health is below 0.5.
+            if (Cars_health < 0.5)
             {
                 
                 home.starCount = PlayerPrefs.GetInt("total_stars");
@@ -776,6 +776,7 @@ public class mode2_gameController : MonoBehaviour {
             temp++;
             moneyLbl.GetComponent<UILabel>().text = temp.ToString();
             StartCoroutine("moneyIncerment");
+            yield break;
         }
         else if (temp >= currentMoney)
         {

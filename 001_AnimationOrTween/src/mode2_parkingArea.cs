@@ -91,8 +91,8 @@ public class mode2_parkingArea : MonoBehaviour
 						if(angleDifference >= 360.0f || (angleDifference > 180.0f && angleDifference < 360.0f)){
 							angleDifference = angleDifference % 180.0f;
 						}
-						// Only the second spot sets the level as complete.
-						isLevelComplete = true;
+						// Only the second spot sets the level as complete, once its car is the last to park.
+						isLevelComplete = noOfCarsOnParkingArea + 1 == mode2_gameController.totalCars;
 						carOnParkingArea = 2;
 						noOfCarsOnParkingArea++;
 						gameObject.GetComponent<ParticleSystem>().startColor = Color.green;

@@ -811,8 +811,8 @@ public class mode3_gameController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Continuing costs 10 stars. It refills only the dead vehicle that is currently driven, and
-	/// restores control.
+	/// Continuing costs 10 stars. It refills each dead vehicle, driven or not, and restores
+	/// control.
 	/// </summary>
 	void continueYes_btn()
 	{
@@ -826,21 +826,23 @@ public class mode3_gameController : MonoBehaviour {
 			home.starCount-=10;
 			PlayerPrefs.SetInt("total_stars",home.starCount);
 			
-			// A vehicle is refilled only if it is both dead and the one being driven.
-			if(playerMode3.health1<=0f && isCar)
+			// Each dead vehicle is refilled. The bar follows only the one being driven.
+			if(playerMode3.health1<=0f)
 			{
 				manager.carHealth=PlayerPrefs.GetFloat("CarHealth",manager.carHealth); 
 				manager.carHealth = 1f;
 				PlayerPrefs.SetFloat("CarHealth",manager.carHealth);
 				playerMode3.health1 = 1f;
-				progressBar.GetComponent<UISlider>().value = playerMode3.health1;
+				if(isCar)
+					progressBar.GetComponent<UISlider>().value = playerMode3.health1;
 			}
-			else if(playerMode3.health2<=0f && isTruck)
+			if(playerMode3.health2<=0f)
 			{
 				playerMode3.health2 = 1f;
 				truck_health =playerMode3.health2;
 				PlayerPrefs.SetFloat("TruckHealth",truck_health);
-				progressBar.GetComponent<UISlider>().value = playerMode3.health2;
+				if(isTruck)
+					progressBar.GetComponent<UISlider>().value = playerMode3.health2;
 			}
 			continuePrompt.SetActive(false);
 			levelFailedPrompt.SetActive(false);
@@ -853,8 +855,9 @@ public class mode3_gameController : MonoBehaviour {
 			arrowdir2.SetActive(true);
 			
 			manager.isWheelDis =false;
-			// Both bodies are unfrozen, because the health check froze them.
-			car.rigidbody.isKinematic=false;
+			// The health check froze both bodies. The car stays frozen while the truck is driven, as
+			// selectBtn leaves it, so a car on the truck bed keeps riding it.
+			car.rigidbody.isKinematic=isTruck;
 			truck.rigidbody.isKinematic=false;
 			
 		}
@@ -969,6 +972,7 @@ public class mode3_gameController : MonoBehaviour {
 			temp+=1;
 			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
 			StartCoroutine("moneyIncerment");
+			yield break;
 		}
 		else if(temp>=currentMoney)
 		{

@@ -31,16 +31,19 @@ public class rateUs_feedBack : MonoBehaviour
 			
 			smtpServer.Port = smtpPort;
 			smtpServer.Credentials = new System.Net.NetworkCredential ("support@veldeno.com", "YOUR_SMTP_PASSWORD") as System.Net.ICredentialsByHost;
-			smtpServer.EnableSsl = false;
+			smtpServer.EnableSsl = true;
 			smtpServer.Timeout = 1000000;
 			smtpServer.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
 			
-			try {
-				smtpServer.Send (mail);
-				Debug.Log ("success");
-			} catch (System.Exception ex) {
-				Debug.Log ("Error" + ex);
-			}
+			// The mail goes out on its own thread, so a slow server does not hold the game.
+			new System.Threading.Thread (() => {
+				try {
+					smtpServer.Send (mail);
+					Debug.Log ("success");
+				} catch (System.Exception ex) {
+					Debug.Log ("Error" + ex);
+				}
+			}).Start ();
 			this.gameObject.SetActive (false);
 			rate_us_prompt_new.SetActive (false);
 

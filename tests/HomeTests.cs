@@ -20,7 +20,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H1_FirstStartSavesDefaultsAndSecondStartReadsThemBack () {
+	public void FirstStartSavesDefaultsAndSecondStartReadsThemBack () {
 		Host.Load ("home", HomeScene.Build);
 		manager home = Host.Find<manager> ("manager");
 		Assert.Equal ("10", Host.Find<UILabel> ("TotalStars").text);
@@ -90,7 +90,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H2_HealthBarsTakeTheirColourFromSavedHealth () {
+	public void HealthBarsTakeTheirColourFromSavedHealth () {
 		string[] colours = { "health-bar-green", "health-bar-light-green", "health-bar-yellow", "health-bar" };
 		float[] car = { 0.75f, 0.5f, 0.25f, 0.24f }, truck = { 1f, 0.74f, 0.49f, 0f };
 		for (int i = 0; i < 4; i++) {
@@ -101,7 +101,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H3_NextFadesAndLoadsThePickedLevelOrTheLevelLeft () {
+	public void NextFadesAndLoadsThePickedLevelOrTheLevelLeft () {
 		for (int mode = 1; mode <= 4; mode++) {
 			PlayerPrefsX.SetBoolArray ("isLevelUnockMode" + mode, Enumerable.Range (0, 10).Select (i => i < mode + 2).ToArray ());
 			Home (1000, 0.26f, mode < 3 ? 0f : 0.26f, 10);
@@ -118,7 +118,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H3_LowHealthForTheModesVehiclesBlocksWithItsPrompt () {
+	public void LowHealthForTheModesVehiclesBlocksWithItsPrompt () {
 		object[][] cases = {
 			new object[] { 1, 0.25f, 1f, "Car" }, new object[] { 2, 0.1f, 1f, "Car" },
 			new object[] { 3, 0.2f, 1f, "Car" }, new object[] { 4, 1f, 0.25f, "Truck" },
@@ -148,7 +148,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H4_CarServiceFor200CountsDownThenRepairsTheCar () {
+	public void CarServiceFor200CountsDownThenRepairsTheCar () {
 		Home (1000, 0.3f, 0.3f, 10);
 		Assert.InRange (Service ("service_btn_fn", "serviceOkBtn_fn", "To Upgrade Your Car Spend 200", 800), 10000, 11000);
 		Assert.Equal (800, PlayerPrefs.GetInt ("total_money"));
@@ -157,7 +157,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H5_TruckServiceFor500CountsDownThenRepairsTheTruckAlsoAfterACarService () {
+	public void TruckServiceFor500CountsDownThenRepairsTheTruckAlsoAfterACarService () {
 		Home (1000, 0.3f, 0.3f, 10);
 		Service ("service_btn_fn", "serviceOkBtn_fn", "To Upgrade Your Car Spend 200", 800);
 		M ("successOkBtn");
@@ -167,7 +167,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H4_H5_ServiceRefusesAFullVehicleOrShortCashAndCrossStopsTheTimer () {
+	public void ServiceRefusesAFullVehicleOrShortCashAndCrossStopsTheTimer () {
 		Home (1000, 1f, 1f, 10);
 		foreach (string[] s in new string[][] { new[] { "service_btn_fn", "serviceOkBtn_fn", "servicePanelLbl" }, new[] { "truck_ServiceBtn", "truckService_OkBtn", "truck_serviceLbl" } }) {
 			M (s[0]);
@@ -200,7 +200,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H6_TwoStarsFinishTheServiceAtOnceAndGetStarsComesBack () {
+	public void TwoStarsFinishTheServiceAtOnceAndGetStarsComesBack () {
 		Home (5200, 0.5f, 1f, 1);
 		M ("service_btn_fn");
 		M ("serviceOkBtn_fn");
@@ -234,7 +234,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H7_StarsBoughtWithCashOrSorryWhenShort () {
+	public void StarsBoughtWithCashOrSorryWhenShort () {
 		Home (186999, 1f, 1f, 10);
 		int cash = 186999, stars = 10;
 		int[][] packs = { new[] { 5, 100000, 200 }, new[] { 4, 50000, 100 }, new[] { 3, 22000, 50 }, new[] { 2, 10000, 20 } };
@@ -262,7 +262,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H8_PurchaseAsksForThePackAndCreditsNothingUnpaid () {
+	public void PurchaseAsksForThePackAndCreditsNothingUnpaid () {
 		Home (1000, 1f, 1f, 10);
 		M ("buyCashBtn_fn");
 		for (int i = 1; i <= 6; i++) {
@@ -282,7 +282,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H8_PaidPackIsCreditedOnceAndAdRemovalHidesAds () {
+	public void PaidPackIsCreditedOnceAndAdRemovalHidesAds () {
 		Home (1000, 1f, 1f, 10);
 		int[] prices = { 100000, 200000, 400000, 600000, 900000, 100000 };
 		int cash = 1000;
@@ -305,7 +305,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H9_TypedFeedbackIsMailedOverTlsWithoutHoldingTheGame () {
+	public void TypedFeedbackIsMailedOverTlsWithoutHoldingTheGame () {
 		Host.Load ("home", HomeScene.Build);
 		using (MailServer server = new MailServer ()) {
 			rateUs_feedBack feedback = Feedback (server.port, "The truck ramp is too steep");
@@ -331,7 +331,7 @@ public class HomeTests {
 	}
 
 	[Fact]
-	public void H9_EmptyOrPlaceholderFeedbackSendsNothingAndShowsTheHint () {
+	public void EmptyOrPlaceholderFeedbackSendsNothingAndShowsTheHint () {
 		Host.Load ("home", HomeScene.Build);
 		using (MailServer server = new MailServer ()) {
 			foreach (string text in new[] { "", "Press here to Write" }) {

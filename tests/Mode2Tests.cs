@@ -95,7 +95,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_1_TheSelectedCarDrivesAndTheMapFollowsIt () {
+	public void TheSelectedCarDrivesAndTheMapFollowsIt () {
 		Level (2, 2);
 		gc.SendMessage ("speedBtn");
 		o["wheel"].SendMessage ("OnDrag", new Vector2 (90f, 0f));
@@ -113,7 +113,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_2_EachCarParksOnItsOwnBayThenControlPasses () {
+	public void EachCarParksOnItsOwnBayThenControlPasses () {
 		Level (2, 3);
 		Park (2, 1);
 		o["playing_Car1"].rigidbody.velocity = new Vector3 (0f, 0f, 1f);
@@ -137,7 +137,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_3_AllCarsParkedCompleteTheLevelAndNextLoadsTheNextOne () {
+	public void AllCarsParkedCompleteTheLevelAndNextLoadsTheNextOne () {
 		PlayerPrefs.SetFloat ("CarHealth", .75f);
 		Level (2, 4);
 		for (int i = 1; i <= 4; i++) {
@@ -163,7 +163,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_3_AWeakerResultOnTheLastLevelKeepsTheBestAndTheAdsOff () {
+	public void AWeakerResultOnTheLastLevelKeepsTheBestAndTheAdsOff () {
 		PlayerPrefsX.SetIntArray ("NoOfStars_2", new[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 3 });
 		PlayerPrefs.SetInt ("highest_Score", 10000);
 		PlayerPrefs.SetInt ("isRemoveAds", 1);
@@ -180,7 +180,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_4_HealthAtZeroAsksForARepairWithStars () {
+	public void HealthAtZeroAsksForARepairWithStars () {
 		PlayerPrefs.SetFloat ("CarHealth", .1f);
 		Level (2, 2);
 		Hit (1);
@@ -205,7 +205,7 @@ public class Mode2Tests {
 	}
 
 	[Fact]
-	public void M2_5_HelpCameraMapPauseAndTheWaysOut () {
+	public void HelpCameraMapPauseAndTheWaysOut () {
 		Level (1, 2);
 		Assert.True (o["help_prompt"].activeSelf);
 		Assert.False (o["wheel"].activeSelf);

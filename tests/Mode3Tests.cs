@@ -117,7 +117,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_1_CarOnTheTruckBayRidesItAndSelectSwapsTheDriven () {
+	public void CarOnTheTruckBayRidesItAndSelectSwapsTheDriven () {
 		Level (2, 0.5f, 0.7f);
 		Stay ("parking_areaYellow", car);
 		Assert.Same (truck.transform, car.transform.parent);
@@ -139,7 +139,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_2_LoadedTruckParkedCompletesLevelOrSendsTheCarOnFrom7 () {
+	public void LoadedTruckParkedCompletesLevelOrSendsTheCarOnFrom7 () {
 		Level (2, 0.5f, 0.5f);
 		Stay ("parking_areaYellow", car);
 		Stay ("truckParkingArea", truck);
@@ -176,7 +176,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_2_AWorseRunEarnsOneStarKeepsTheBestAndSendsNoScore () {
+	public void AWorseRunEarnsOneStarKeepsTheBestAndSendsNoScore () {
 		PlayerPrefsX.SetIntArray ("NoOfStars_3", new int[] { 0, 3, 0, 0, 0, 0, 0, 0, 0, 0 });
 		PlayerPrefs.SetInt ("highest_Score", 500);
 		Level (2, 0.3f, 0.3f);
@@ -189,7 +189,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_3_HealthAtZeroAsksForRepair () {
+	public void HealthAtZeroAsksForRepair () {
 		PlayerPrefs.SetInt ("total_stars", 20);
 		Level (2, 0.1f, 0.2f);
 		Hit (car);
@@ -240,7 +240,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_4_Level1HelpHoldsThrottleGearAndSelectUntilTheTrailerIsTapped () {
+	public void Level1HelpHoldsThrottleGearAndSelectUntilTheTrailerIsTapped () {
 		Level (1, 1f, 1f);
 		Assert.True (On ("help_prompt"));
 		gc.SendMessage ("tapToStr_btn");
@@ -272,7 +272,7 @@ public class Mode3Tests {
 	}
 
 	[Fact]
-	public void M3_5_PauseResumeCameraReplayRepairAndMinimap () {
+	public void PauseResumeCameraReplayRepairAndMinimap () {
 		Level (2, 1f, 1f);
 		Assert.Equal (0f, MapX (false));
 		Assert.Equal (100f, MapX (true));

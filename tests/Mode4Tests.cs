@@ -127,7 +127,7 @@ public class Mode4Tests {
 	}
 
 	[Fact]
-	public void M4_1_Level1HelpHoldsThrottleUntilTheTrailerIsTappedThenEachCarLoadsInTurn () {
+	public void Level1HelpHoldsThrottleUntilTheTrailerIsTappedThenEachCarLoadsInTurn () {
 		Play (1, 3);
 		Send ("gameController", "tapToStr_btn");
 		Send ("carControl", "speedBtn");
@@ -160,7 +160,7 @@ public class Mode4Tests {
 	}
 
 	[Fact]
-	public void M4_2_LoadedTruckParkedCompletesTheLevelOrSendsTheCarsToTheirFinalBays () {
+	public void LoadedTruckParkedCompletesTheLevelOrSendsTheCarsToTheirFinalBays () {
 		Play (2, 2);
 		Drive ("playing_Car1", "parking_areaRed");
 		Drive ("playing_Car2", "parking_areaYellow");
@@ -199,7 +199,7 @@ public class Mode4Tests {
 	}
 
 	[Fact]
-	public void M4_3_HealthAtZeroAsksForRepairYesRefillsForTenStarsNoFails () {
+	public void HealthAtZeroAsksForRepairYesRefillsForTenStarsNoFails () {
 		PlayerPrefs.SetFloat ("CarHealth", 0.1f);
 		PlayerPrefs.SetFloat ("TruckHealth", 0.2f);
 		Play (2, 2);
@@ -244,7 +244,7 @@ public class Mode4Tests {
 	}
 
 	[Fact]
-	public void M4_4_PauseResumeReplayRepairCameraSelectionAndMap () {
+	public void PauseResumeReplayRepairCameraSelectionAndMap () {
 		Play (2, 2);
 		OnMap ("playing_Car1", "trailer");
 		Send ("gameController", "cameraHandleBtn");

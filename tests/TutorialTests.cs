@@ -101,7 +101,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T1_HintsComeOneAtATimeAsEachControlIsFirstUsed () {
+	public void HintsComeOneAtATimeAsEachControlIsFirstUsed () {
 		Tutorial ();
 		Hints (0.5f, "", "acc");
 		Send ("speedBtn");
@@ -119,7 +119,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T2_ThrottleBrakeGearAndSteeringDriveTheWheelColliders () {
+	public void ThrottleBrakeGearAndSteeringDriveTheWheelColliders () {
 		Tutorial ();
 		AudioSource engine = Host.Find<AudioSource> ("playing_Car");
 		Send ("speedBtn");
@@ -162,7 +162,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T3_AnEnemyHitCostsHealthAndTheBarColourFollows () {
+	public void AnEnemyHitCostsHealthAndTheBarColourFollows () {
 		Tutorial (0.92f);
 		GameObject car = GameObject.Find ("playing_Car");
 		UISprite bar = GameObject.Find ("progress_bar/Foreground").GetComponent<UISprite> ();
@@ -186,7 +186,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T4_ParkingAtRestShowsTheFinalPromptAndTapGoesHome () {
+	public void ParkingAtRestShowsTheFinalPromptAndTapGoesHome () {
 		Tutorial ();
 		GameObject car = GameObject.Find ("playing_Car");
 		// Moving, then at rest but 0.6 off on x, then at rest within 0.5.
@@ -208,7 +208,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T5_PauseFreezesTimeThenResumeReplayRepairAndMainMenu () {
+	public void PauseFreezesTimeThenResumeReplayRepairAndMainMenu () {
 		Tutorial ();
 		Host.Frames (0.3f);
 		Send ("pauseBtn");
@@ -245,7 +245,7 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void T6_ArrowCameraPlaneAndMinimapFollowCarAndTarget () {
+	public void ArrowCameraPlaneAndMinimapFollowCarAndTarget () {
 		Tutorial ();
 		GameObject car = GameObject.Find ("playing_Car");
 		Assert.Equal (new Rect (883f, 86f, 13f, 13f), GUI.boxes[0]);

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -65,7 +64,7 @@ public class MiniMap : MonoBehaviour
 			if(test.carNo != 0)
 			{
 				playername = test.carNo.ToString();
-				player = GameObject.Find(RuntimeServices.op_Addition("playing_Car", playername.ToString())).transform;
+				player = GameObject.Find("playing_Car" + playername).transform;
 			}
 		}else if(test.testIsTruck)
 			player = GameObject.Find("trailer").transform;

@@ -62,7 +62,7 @@ public void Update (){
 if(test.carNo!=0)
 {
 	playername=test.carNo.ToString();
-	player = GameObject.Find("playing_Car"+ playername.ToString()).transform;
+	player = GameObject.Find("playing_Car"+ playername).transform;
 
 }
 // Only 1 to 4 choose a parking area; any other value leaves destin as it was.
@@ -111,9 +111,9 @@ public void OnGUI(){
 		float guiX = mapX - (iconHalfSize/2);
 		float guiZ = (mapZ*-1) - (iconHalfSize/2) +mapHeight;
 	
-		// Same fixed vertical mapping as the target icon; (int)iconSize/3 gives a 13 px box for an
+		// Same fixed vertical mapping as the target icon; iconSize/3 gives a 13 px box for an
 		// iconSize of 40.
-		GUI.Box(new Rect(guiX,92-(player.transform.position.z-38)/2.25f,(int)iconSize/3,(int)iconSize/3), string.Empty,playerIcon);
+		GUI.Box(new Rect(guiX,92-(player.transform.position.z-38)/2.25f,iconSize/3,iconSize/3), string.Empty,playerIcon);
 		
 	for(int i =0; i<pickPoints.Length;i++)
 	{
@@ -156,18 +156,18 @@ public void OnGUI(){
 		var windowDestZ = (miniMapDestZ*-1) - iconHalfSize/2 +mapHeight;
 		
 		if(currentNumber ==1)
-			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
+			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
 			
 		else if(currentNumber == 2)
 		{
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_2);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_2);
 		}
 		else if(currentNumber == 3)
 		{
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_2);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_3);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_2);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_3);
 			}
 		}
 	

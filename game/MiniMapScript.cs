@@ -104,7 +104,7 @@ public void OnGUI(){
 		// of 83 gives 72.
 		float guiZ=92-(player.transform.position.z-38)/2.25f;
 		
-		GUI.Box(new Rect(guiX,guiZ,(int)iconSize/3,(int)iconSize/3), string.Empty,playerIcon);
+		GUI.Box(new Rect(guiX,guiZ,iconSize/3,iconSize/3), string.Empty,playerIcon);
 		
 	// Every element must be non-null; inactive points are skipped and an empty array draws
 	// nothing.
@@ -146,18 +146,18 @@ public void OnGUI(){
 		if(destin.gameObject.active==true)
 		{
 		if(currentNumber ==1)
-			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
+			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
 			
 		else if(currentNumber == 2)
 		{
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIconTwo);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIconTwo);
 		}
 		else if(currentNumber == 3)
 		{
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIconTwo);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIconThree);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIconTwo);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIconThree);
 			}
 		}
 	

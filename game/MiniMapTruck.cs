@@ -113,7 +113,7 @@ public void OnGUI(){
 		float guiZ = (mapZ*-1) - (iconHalfSize/2) +mapHeight;
 	
 		// Fixed vertical mapping independent of mapHeight: z of 38 gives 92, z of 83 gives 72.
-		GUI.Box(new Rect(guiX,92-(player.transform.position.z-38)/2.25f,(int)iconSize/3,(int)iconSize/3), string.Empty,playerIcon);
+		GUI.Box(new Rect(guiX,92-(player.transform.position.z-38)/2.25f,iconSize/3,iconSize/3), string.Empty,playerIcon);
 		
 	for(int i =0; i<pickPoints.Length;i++)
 	{
@@ -153,18 +153,18 @@ public void OnGUI(){
 		var windowDestZ = (miniMapDestZ*-1) - iconHalfSize/2 +mapHeight;
 		
 		if(currentNumber ==1)
-			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
+			GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
 			
 		else if(currentNumber == 2)
 		{
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_2);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+		GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_2);
 		}
 		else if(currentNumber == 3)
 		{
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_2);
-				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(int)(iconSize+x)/2,(int)(iconSize+x)/2), string.Empty,destinIcon_3);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_2);
+				GUI.Box(new Rect(windowDestX,92-(destin.transform.position.z-38)/2.25f,(iconSize+x)/2,(iconSize+x)/2), string.Empty,destinIcon_3);
 			}
 		}
 	

@@ -67,7 +67,7 @@ public class helpCar : MonoBehaviour {
 	/// null reference.
 	/// </summary>
 	void Start () {
-		speedSound = Resources.Load<AudioClip>("CanEngine") as AudioClip;
+		speedSound = Resources.Load<AudioClip>("CanEngine");
 		help_prompt = GameObject.Find ("helpPrompt");
 		KGFMapSystem = GameObject.Find ("KGFMapSystem");
 		brk = GameObject.Find("brk");

@@ -623,14 +623,14 @@ public class manager : MonoBehaviour {
 			if(IsCarService)
 			{
 				carHealth=PlayerPrefs.GetFloat("CarHealth");
-				carHealth=(float)1;
+				carHealth=1f;
 				PlayerPrefs.SetFloat("CarHealth",carHealth);
 				carBar.GetComponent<UISlider>().value=PlayerPrefs.GetFloat("CarHealth");
 			}
 			else if(isTruckService)
 			{
 				truckHealth=PlayerPrefs.GetFloat("TruckHealth");
-				truckHealth=(float)1;
+				truckHealth=1f;
 				PlayerPrefs.SetFloat("TruckHealth",truckHealth);
 				truckBar.GetComponent<UISlider>().value=PlayerPrefs.GetFloat("TruckHealth");
 			}
@@ -651,14 +651,14 @@ public class manager : MonoBehaviour {
 			if(IsCarService)
 			{
 				carHealth=PlayerPrefs.GetFloat("CarHealth");
-				carHealth=(float)1f;
+				carHealth=1f;
 				PlayerPrefs.SetFloat("CarHealth",carHealth);
 				carBar.GetComponent<UISlider>().value=PlayerPrefs.GetFloat("CarHealth");
 			}
 			else if(isTruckService)
 			{
 				truckHealth=PlayerPrefs.GetFloat("TruckHealth");
-				truckHealth=(float)1f;
+				truckHealth=1f;
 				PlayerPrefs.SetFloat("TruckHealth",truckHealth);
 				truckBar.GetComponent<UISlider>().value=PlayerPrefs.GetFloat("TruckHealth");
 			}

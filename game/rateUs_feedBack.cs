@@ -30,7 +30,7 @@ public class rateUs_feedBack : MonoBehaviour
 			System.Net.Mail.SmtpClient smtpServer = new System.Net.Mail.SmtpClient (smtpHost);
 			
 			smtpServer.Port = smtpPort;
-			smtpServer.Credentials = new System.Net.NetworkCredential ("support@veldeno.com", "YOUR_SMTP_PASSWORD") as System.Net.ICredentialsByHost;
+			smtpServer.Credentials = new System.Net.NetworkCredential ("support@veldeno.com", "YOUR_SMTP_PASSWORD");
 			smtpServer.EnableSsl = true;
 			smtpServer.Timeout = 1000000;
 			smtpServer.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;

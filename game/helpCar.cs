@@ -60,7 +60,7 @@ public class helpCar : MonoBehaviour {
 	private GameObject KGFMapSystem;
 	AudioClip speedSound;
 
-	private float steer, motor,brake,test;
+	private float steer, motor,brake,pitchOffset;
 
 	/// <summary>
 	/// Every object found by name here must exist in the scene, or the calls that follow throw a
@@ -129,20 +129,20 @@ public class helpCar : MonoBehaviour {
 
 	void FixedUpdate () {
 
-		// Engine pitch is 0.2 plus test. Below, test moves 0.01 per physics step, so pitch climbs
-		// to about 0.8 under forward torque above 6 and settles back toward 0.2 when torque is
-		// between 0 and 4.
-		audio.pitch = 0.2f + test;
+		// Engine pitch is 0.2 plus pitchOffset. Below, pitchOffset moves 0.01 per physics step, so
+		// pitch climbs to about 0.8 under forward torque above 6 and settles back toward 0.2 when
+		// torque is between 0 and 4.
+		audio.pitch = 0.2f + pitchOffset;
 
 		if (car1_left_col.motorTorque > 6 && audio.pitch < 0.8f) {
-			test += 0.01f;
+			pitchOffset += 0.01f;
 		}
 		if (car1_left_col.motorTorque < 4 && car1_left_col.motorTorque >= 0 && audio.pitch > 0.2f) {
-			test -= 0.01f;
+			pitchOffset -= 0.01f;
 		}
-		// Reverse torque below -4 sets test to 0.2, which fixes the pitch near 0.4.
+		// Reverse torque below -4 sets pitchOffset to 0.2, which fixes the pitch near 0.4.
 		if (car1_left_col.motorTorque < -4 && audio.pitch != 0.4f) {
-			test = 0.2f;
+			pitchOffset = 0.2f;
 		}
 
 		// The first non-zero wheel angle while the steering hint is showing moves the tutorial on

@@ -53,7 +53,7 @@ public class mode2_CarController : MonoBehaviour {
 	float motor;
 	float brake;
 	
-	float test;
+	float pitchOffset;
 
 	void Start () {
 		isBreak = false;
@@ -75,19 +75,19 @@ public class mode2_CarController : MonoBehaviour {
 	void FixedUpdate () {
 		
 		// The pitch is rebuilt every physics step from a 0.2 base plus the accumulated offset in
-		// test. The branches below raise or lower test by 0.01 per step.
-		audio.pitch = 0.20f+test;
+		// pitchOffset. The branches below raise or lower pitchOffset by 0.01 per step.
+		audio.pitch = 0.20f+pitchOffset;
 		
 		if(speed > 6f && audio.pitch < 0.8f && currentSpeed > 0) {
-			test+=0.01f;
+			pitchOffset+=0.01f;
 		}
 		
 		if(speed < 4 && speed >= 0 && audio.pitch > 0.2f && isbtnReleased) {
-			test -= 0.01f;
+			pitchOffset -= 0.01f;
 		}
 		// In reverse, torque below -4 snaps the offset to 0.2, giving a fixed pitch of 0.4.
 		if(speed < -4f && audio.pitch != 0.4f) {
-			test = 0.20f;
+			pitchOffset = 0.20f;
 		}
 		
 		// The car, its wheels and its colliders are looked up again every step, so switching

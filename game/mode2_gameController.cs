@@ -763,22 +763,22 @@ public class mode2_gameController : MonoBehaviour {
         }
         StopCoroutine("star3_");
     }
-    int temp = 1;
+    int shownMoney = 1;
     /// <summary>
     /// WaitForSeconds resumes at most once per frame, so the label rises by about one per frame,
-    /// not every 5 ms. temp starts at 1 and is not reset within a scene.
+    /// not every 5 ms. shownMoney starts at 1 and is not reset within a scene.
     /// </summary>
     IEnumerator moneyIncerment()
     {
         yield return new WaitForSeconds(0.005f);
-        if (temp < currentMoney)
+        if (shownMoney < currentMoney)
         {
-            temp++;
-            moneyLbl.GetComponent<UILabel>().text = temp.ToString();
+            shownMoney++;
+            moneyLbl.GetComponent<UILabel>().text = shownMoney.ToString();
             StartCoroutine("moneyIncerment");
             yield break;
         }
-        else if (temp >= currentMoney)
+        else if (shownMoney >= currentMoney)
         {
             StopCoroutine("moneyIncerment");
         }

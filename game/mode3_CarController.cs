@@ -45,7 +45,7 @@ public class mode3_CarController : MonoBehaviour {
 			float motor2;
 			float front_rotation;
 			float motor_value;
-			float test;
+			float pitchOffset;
 			float speed;
 		// Use this for initialization
 		void Start () {
@@ -105,20 +105,20 @@ public class mode3_CarController : MonoBehaviour {
 		}
 		
 		void FixedUpdate(){
-			// Pitch is 0.2 plus an accumulated offset, so with test at 0 the engine idles at pitch
-			// 0.2; speedBtn sets 0.1, but this line overwrites it on the next physics step.
-			audio.pitch=0.2f+test;
+			// Pitch is 0.2 plus an accumulated offset, so with pitchOffset at 0 the engine idles at
+			// pitch 0.2; speedBtn sets 0.1, but this line overwrites it on the next physics step.
+			audio.pitch=0.2f+pitchOffset;
 			// speed holds the front-left motor torque from the previous step, not road speed, so
 			// this ramps pitch by 0.01 per step only while torque exceeds 6, up to just past 0.7.
 			if(speed>6 && audio.pitch<0.7f && currentSpeed>0)
-			{test+=0.01f;}
+			{pitchOffset+=0.01f;}
 
 			if(speed<4 && speed>=0 && audio.pitch>0.2f && isbtnReleased==true)
-			{test-=0.01f;}
+			{pitchOffset-=0.01f;}
 			// Reverse torque below -4 jumps the offset straight to 0.2, giving a fixed pitch of
 			// 0.4.
 			if(speed<-4 && audio.pitch!=0.4f)
-			{test=0.2f;}
+			{pitchOffset=0.2f;}
 				truck = GameObject.Find ("trailer").transform;
 
 				playerCar1 = GameObject.Find ("playing_Car").transform;

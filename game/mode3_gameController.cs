@@ -68,7 +68,7 @@ public class mode3_gameController : MonoBehaviour {
 	public static bool yesTap;
 	string leaderboardname="Best Score";
 	
-	private int temp=1;
+	private int shownMoney=1;
 	private int h2=1;
 	/// <summary>
 	/// Sets every level flag to its starting value, because the statics keep their values across
@@ -962,19 +962,19 @@ public class mode3_gameController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Counts the coin label up by one roughly every 0.002 seconds, starting from temp = 1, until
-	/// it reaches currentMoney.
+	/// Counts the coin label up by one roughly every 0.002 seconds, starting from shownMoney = 1,
+	/// until it reaches currentMoney.
 	/// </summary>
 	IEnumerator moneyIncerment(){
 		yield return new WaitForSeconds(0.002f);
-		if(temp<currentMoney)
+		if(shownMoney<currentMoney)
 		{
-			temp+=1;
-			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
+			shownMoney+=1;
+			moneyLbl.GetComponent<UILabel>().text = shownMoney.ToString();
 			StartCoroutine("moneyIncerment");
 			yield break;
 		}
-		else if(temp>=currentMoney)
+		else if(shownMoney>=currentMoney)
 		{
 			StopCoroutine("moneyIncerment");
 		}

@@ -36,7 +36,7 @@ public class mode4_carController : MonoBehaviour {
 		float brake;
 		float timeInHours;
 		public static float totalDistance;
-		float test;
+		float pitchOffset;
 		float speed;
 
 		GameObject[] allCars;
@@ -117,18 +117,18 @@ public class mode4_carController : MonoBehaviour {
 		}
 
 		void FixedUpdate(){	
-			// Engine pitch is 0.2 plus test. test climbs 0.01 per step above speed 6 until pitch
-			// reaches 0.8, falls below speed 4, and is set to 0.2 (pitch 0.4) when reversing
-			// harder than -4.
-			audio.pitch=0.2f+test;
+			// Engine pitch is 0.2 plus pitchOffset. pitchOffset climbs 0.01 per step above speed 6
+			// until pitch reaches 0.8, falls below speed 4, and is set to 0.2 (pitch 0.4) when
+			// reversing harder than -4.
+			audio.pitch=0.2f+pitchOffset;
 			if(speed>6 &&audio.pitch<0.8f){
-				test+=0.01f;
+				pitchOffset+=0.01f;
 			}
 			if(speed<4 &&speed>=0 &&audio.pitch>0.2f){
-				test-=0.01f;
+				pitchOffset-=0.01f;
 			}
 			if(speed<-4 &&audio.pitch!=0.4f){
-				test=0.2f;
+				pitchOffset=0.2f;
 			}
 
 		// Per-vehicle limits are set every physics step, so switching between car and truck takes

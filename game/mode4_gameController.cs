@@ -42,7 +42,7 @@ public class mode4_gameController : MonoBehaviour {
 	 private float Cars_health;
 	 private bool isLevelFailed;
 	 private float truck_health;
-	 private int temp=1;
+	 private int shownMoney=1;
 	//-------------
 	private GameObject map;
 	private GameObject wheel;
@@ -1134,14 +1134,14 @@ yesTap = false;
 	{
 		yield return new WaitForSeconds(0.0003f);
 		
-		if(temp < currentMoney)
+		if(shownMoney < currentMoney)
 		{
-			temp++;
-			moneyLbl.GetComponent<UILabel>().text = temp.ToString();
+			shownMoney++;
+			moneyLbl.GetComponent<UILabel>().text = shownMoney.ToString();
 			StartCoroutine("moneyIncerment");
 			yield break;
 		}
-		else if(temp >= currentMoney)
+		else if(shownMoney >= currentMoney)
 		{
 			StopCoroutine("moneyIncerment");
 		}

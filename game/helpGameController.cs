@@ -43,7 +43,7 @@ public class helpGameController : MonoBehaviour {
 	public static bool isHelpDone;
 
 	public static string name;
-	private int temp=1;
+	private int shownMoney=1;
 	// Use this for initialization
 	void Start () {
 
